@@ -28,7 +28,7 @@ stop() {
   for p in "${started[@]}"; do
     case $p in
       mariadb) service mariadb stop >/dev/null 2>&1 || true ;;
-      nginx) nginx -s stop -c "$root/scripts/nginx.conf" 2>/dev/null || true ;;
+      nginx) nginx -s stop -c "$root/.run/nginx.conf" 2>/dev/null || true ;;
       *) kill "$p" 2>/dev/null || true ;;
     esac
   done
@@ -53,6 +53,36 @@ if ! (echo > /dev/tcp/127.0.0.1/1433) 2>/dev/null; then
   nohup dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 1433 > .run/sqlserver.log 2>&1 &
   started+=($!)
   wait_port 1433
+fi
+
+# The site: Mono's FastCGI server behind nginx; every path goes to Mono.
+cat > .run/nginx.conf <<CONF
+pid $root/.run/nginx.pid;
+error_log $root/.run/nginx.log;
+events {}
+http {
+  access_log off;
+  server {
+    listen 127.0.0.1:8080;
+    root $root/src/CRM;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:9000;
+    }
+  }
+}
+CONF
+if ! (echo > /dev/tcp/127.0.0.1/9000) 2>/dev/null; then
+  nohup fastcgi-mono-server4 /applications=/:"$root/src/CRM" /socket=tcp:127.0.0.1:9000 > .run/fastcgi.log 2>&1 &
+  started+=($!)
+  wait_port 9000
+fi
+if ! (echo > /dev/tcp/127.0.0.1/8080) 2>/dev/null; then
+  nginx -c "$root/.run/nginx.conf"
+  started+=(nginx)
+  wait_port 8080
 fi
 
 if [ "$mode" = test ]; then

@@ -59,7 +59,7 @@ namespace CRM
             for (int i = 0; i < PageCount; i++)
             {
                 MyModel.PageSize = 20;
-                MyModel.PageIndex = i + 1;
+                MyModel.PageIndex = intNowIndex + 1;
 
                 dtMes = SysBase.DownData(MyModel, SqlHelper.sqlConnectionStringService);
 
@@ -109,7 +109,7 @@ namespace CRM
         {
             //企业数据同步
             int intCount = SysBase.GetComCount();
-            int intNowIndex = string.IsNullOrEmpty(FileComm.ReadFiles(Server.MapPath("~/UpLoad/PageIndexCom.txt"))) ? 1 : Convert.ToInt32(FileComm.ReadFiles(Server.MapPath("~/UpLoad/PageIndexCom.txt")));
+            int intNowIndex = string.IsNullOrEmpty(FileComm.ReadFiles(Server.MapPath("~/UpLoad/PageIndexCom.txt"))) ? 0 : Convert.ToInt32(FileComm.ReadFiles(Server.MapPath("~/UpLoad/PageIndexCom.txt")));
 
             DataTogther MyModel = new DataTogther();
             MyModel.TableName = " [scqy] ";
@@ -132,7 +132,7 @@ namespace CRM
             for (int i = 0; i < PageCount; i++)
             {
                 MyModel.PageSize = 20;
-                MyModel.PageIndex = i + 1;
+                MyModel.PageIndex = intNowIndex + 1;
 
                 dtMes = SysBase.DownData(MyModel, SqlHelper.sqlConnectionStringZYQY);
 

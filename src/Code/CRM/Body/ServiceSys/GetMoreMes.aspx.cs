@@ -99,7 +99,7 @@ namespace CRM
                     lblLeave.Text = BaseClass.Common.UserLeave(MyUserReader["T_UserLeave"]);
                     lblState.Text = BaseClass.Common.UserState(MyUserReader["T_UserState"], MyUserReader["T_NowService"]);
                     lblClass.Text = BaseClass.Common.UserType(MyUserReader["T_UserType"]);
-                    lblRemark.Text = BaseClass.Common.UserFrom(MyUserReader["T_ReMark"]);
+                    lblRemark.Text = BaseClass.Common.NullString(MyUserReader["T_ReMark"]);
                     this.HUserID.Value = MyUserReader["T_UserID"].ToString();
                 }
                 MyUserReader.Close();
