@@ -49,13 +49,15 @@ namespace CRM.Tests
             return SysBase.GetDataList(model, out intTotal);
         }
 
-        static void MariaDB(string strDatabase, string strSql)
+        internal static string MariaDB(string strDatabase, string strSql)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mariadb", strDatabase + " -e \"" + strSql + "\"") { UseShellExecute = false };
+            ProcessStartInfo info = new ProcessStartInfo("mariadb", "-N " + strDatabase + " -e \"" + strSql + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
             using (Process process = Process.Start(info))
             {
+                string strOutput = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 Assert.Equal(0, process.ExitCode);
+                return strOutput.Trim();
             }
         }
 
