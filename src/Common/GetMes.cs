@@ -25,7 +25,7 @@ namespace Common
         /// </summary>
         public static string GetSession(string strName)
         {
-            object value = HttpContext.Current.Session == null ? null : HttpContext.Current.Session[strName];
+            object value = HttpContext.Current.Session[strName];
             return value == null ? "" : value.ToString();
         }
 

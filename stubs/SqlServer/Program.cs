@@ -24,8 +24,6 @@ while (true)
 
 class TdsSession
 {
-    // Chinese_PRC_CI_AS: LCID 0x0804 with ignore-case; the client then sends VarChar in GBK.
-    static readonly byte[] Collation = { 0x04, 0x08, 0x10, 0x00, 0x00 };
     static readonly Encoding Gbk = Encoding.GetEncoding(936);
     const byte SelectCmd = 0xC1, UpdateCmd = 0xC5;
 
@@ -156,7 +154,7 @@ class TdsSession
             return false;
         }
         if (requested >= 512 && requested <= 32767) packetSize = requested;
-        t.EnvChange(1, database, "master").EnvChangeBytes(7, Collation).EnvChange(4, packetSize.ToString(), "4096");
+        t.EnvChange(1, database, "master").EnvChangeBytes(7, Tokens.Collation).EnvChange(4, packetSize.ToString(), "4096");
         t.LoginAck().Done(0xFD, 0, 0, -1);
         Send(t.ToArray());
         return true;
@@ -202,7 +200,7 @@ class TdsSession
             for (int i = 0; i < outputs.Count; i++) t.ReturnValue(i, outputs[i].ParameterName, outputs[i].Value);
             return t.ReturnStatus(0).Done(0xFE, 0, 0, -1).ToArray();
         }
-        catch (Exception ex) when (ex is MySqlException || ex is InvalidOperationException || ex is ArgumentException || ex is NotSupportedException)
+        catch (Exception ex)
         {
             return new Tokens().Error(ex.Message, 50000, 16, procedure).Done(0xFE, 0x02, 0, -1).ToArray();
         }
@@ -254,7 +252,8 @@ class TdsSession
 // The tokens of one TDS response, written little-endian.
 class Tokens
 {
-    static readonly byte[] Collation = { 0x04, 0x08, 0x10, 0x00, 0x00 };
+    // Chinese_PRC_CI_AS: LCID 0x0804 with ignore-case; the client then sends VarChar in GBK.
+    public static readonly byte[] Collation = { 0x04, 0x08, 0x10, 0x00, 0x00 };
     readonly MemoryStream ms = new MemoryStream();
     readonly BinaryWriter w;
 
