@@ -30,7 +30,7 @@ namespace CRM.Tests
         [InlineData("125")]
         [InlineData("张三")]
         [InlineData("CheckName")]
-        [InlineData("Selena")]
+        [InlineData("Dropbox")]
         public void PlainValuesPass(string strValue)
         {
             Assert.False(CheckMes.CheckKeyWord(strValue));
