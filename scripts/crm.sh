@@ -44,6 +44,7 @@ fi
 if [ "$mode" = test ] || ! mariadb -e 'USE CRM' 2>/dev/null; then
   mariadb < db/CRM.sql
   mariadb < stubs/SqlServer/legacy.sql
+  rm -f src/CRM/UpLoad/PageIndex*.txt   # the import's progress through the older databases
 fi
 
 dotnet build stubs/SqlServer -c Release -nologo -v q

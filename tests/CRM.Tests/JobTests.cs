@@ -15,7 +15,7 @@ namespace CRM.Tests
     // the SQL Server stand-in and MariaDB (started by scripts/crm.sh test).
     public class JobTests
     {
-        static string First(SqlDataReader reader, string strField)
+        internal static string First(SqlDataReader reader, string strField)
         {
             using (reader)
             {
@@ -23,7 +23,7 @@ namespace CRM.Tests
             }
         }
 
-        static string ServiceID(string strName)
+        internal static string ServiceID(string strName)
         {
             using (SqlDataReader reader = ServiceUser.GetAllServiceUserInfo(""))
             {
@@ -35,7 +35,7 @@ namespace CRM.Tests
             return null;
         }
 
-        static string AddCustomer(string strPerson, string strCompany)
+        internal static string AddCustomer(string strPerson, string strCompany)
         {
             DataUserInfo model = new DataUserInfo { T_Person = strPerson, T_CompanyName = strCompany, T_Sex = "男", T_Province = "北京", T_NowService = "" };
             string strID;
