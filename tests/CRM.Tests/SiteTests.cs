@@ -55,6 +55,8 @@ namespace CRM.Tests
         {
             string strCode = "";
             using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
+            using (Bitmap image = new Bitmap(60, 22))
+            using (Graphics g = Graphics.FromImage(image))
             {
                 for (int i = 0; i < 4; i++)
                 {
@@ -62,15 +64,11 @@ namespace CRM.Tests
                     char chrBest = '0';
                     for (char chrDigit = '0'; chrDigit <= '9'; chrDigit++)
                     {
+                        g.Clear(Color.White);
+                        g.DrawString(strCode + chrDigit, font, Brushes.DarkBlue, 4, 2);
                         long lngDiff = 0;
-                        using (Bitmap image = new Bitmap(60, 22))
-                        using (Graphics g = Graphics.FromImage(image))
-                        {
-                            g.Clear(Color.White);
-                            g.DrawString(strCode + chrDigit, font, Brushes.DarkBlue, 4, 2);
-                            for (int x = 0; x < 60; x++)
-                                for (int y = 0; y < 22; y++) lngDiff += Math.Abs(image.GetPixel(x, y).R - captcha.GetPixel(x, y).R);
-                        }
+                        for (int x = 0; x < 60; x++)
+                            for (int y = 0; y < 22; y++) lngDiff += Math.Abs(image.GetPixel(x, y).R - captcha.GetPixel(x, y).R);
                         if (lngDiff < lngBest) { lngBest = lngDiff; chrBest = chrDigit; }
                     }
                     strCode += chrBest;
@@ -88,7 +86,7 @@ namespace CRM.Tests
                 response.GetResponseStream().CopyTo(stream);
                 using (Bitmap captcha = new Bitmap(stream)) strCode = ReadCode(captcha);
             }
-            string strForm = "txtU_Name=" + WebUtility.UrlEncode(strName) + "&txtU_Pass=" + strPass + "&txtU_Check=" + strCode + "&BtnLogin=" + WebUtility.UrlEncode("登录");
+            string strForm = "txtU_Name=" + WebUtility.UrlEncode(strName) + "&txtU_Pass=" + WebUtility.UrlEncode(strPass) + "&txtU_Check=" + strCode + "&BtnLogin=" + WebUtility.UrlEncode("登录");
             using (HttpWebResponse response = Post("Index.aspx", strForm))
             {
                 Assert.EndsWith("Main.aspx", response.Headers["Location"]);
