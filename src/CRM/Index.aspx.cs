@@ -46,6 +46,7 @@ namespace CRM
                         SetMes.CreatCookies("Power_Name", 15, EncryptString.MyEncrypt(dr["T_PowerName"].ToString(), true), "");
 
                         SetMes.RemoveSession("CheckCode");
+                        dr.Close();     //Redirect会结束线程，先关闭读取器及其连接
 
                         Response.Redirect("Main.aspx");
 

@@ -10,8 +10,9 @@ namespace Common
     /// </summary>
     public class EncryptString
     {
-        private static readonly byte[] DesKey = Encoding.ASCII.GetBytes("CRMCRYPT");
-        private static readonly byte[] DesIV = Encoding.ASCII.GetBytes("CRM_IV_8");
+        //AES密钥与向量在每次启动时随机生成，不写在代码里；启动前的Cookie解不开，按无权限处理
+        private static readonly byte[] CryptKey = Aes.Create().Key;
+        private static readonly byte[] CryptIV = Aes.Create().IV;
 
         /// <summary>
         /// MD5加密（32位十六进制），用于保存密码
@@ -36,10 +37,10 @@ namespace Common
         public static string MyEncrypt(string strValue, bool blnRandom)
         {
             string strText = (blnRandom ? GetMes.GetRandomNum(6) : "") + (strValue ?? "");
-            using (DES des = DES.Create())
+            using (Aes aes = Aes.Create())
             using (MemoryStream ms = new MemoryStream())
             {
-                using (CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(DesKey, DesIV), CryptoStreamMode.Write))
+                using (CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(CryptKey, CryptIV), CryptoStreamMode.Write))
                 {
                     byte[] data = Encoding.UTF8.GetBytes(strText);
                     cs.Write(data, 0, data.Length);
@@ -64,9 +65,9 @@ namespace Common
                 {
                     data[i] = Convert.ToByte(strValue.Substring(i * 2, 2), 16);
                 }
-                using (DES des = DES.Create())
+                using (Aes aes = Aes.Create())
                 {
-                    byte[] plain = des.CreateDecryptor(DesKey, DesIV).TransformFinalBlock(data, 0, data.Length);
+                    byte[] plain = aes.CreateDecryptor(CryptKey, CryptIV).TransformFinalBlock(data, 0, data.Length);
                     string strText = Encoding.UTF8.GetString(plain);
                     return strText.Length < intSkip ? "" : strText.Substring(intSkip);
                 }

@@ -82,10 +82,12 @@ namespace CRM.Tests
             Assert.True(ServiceUser.EditServiceUserInfo(staff));
             Assert.Equal("1", ServiceUser.CheckServiceName("王小明"));
             staff.T_ServiceID = ServiceID("王小明");
-            staff.T_ServiceTel = "0101234567";
+            staff.T_ServiceTel = "13812345678";
+            staff.T_ServiceMail = "wang.xiaoming@example.com";
             staff.T_ServicePass = "";
             Assert.True(ServiceUser.EditServiceUserInfo(staff));
-            Assert.Equal("0101234567", First(ServiceUser.GetAllServiceUserInfo(staff.T_ServiceID), "T_ServiceTel").Trim());
+            Assert.Equal("13812345678", First(ServiceUser.GetAllServiceUserInfo(staff.T_ServiceID), "T_ServiceTel").Trim());
+            Assert.Equal("wang.xiaoming@example.com", First(ServiceUser.GetAllServiceUserInfo(staff.T_ServiceID), "T_ServiceMail").Trim());
             Assert.NotNull(First(ServiceUser.UserLogin("王小明", "pass1"), "T_ServiceID"));
 
             Assert.True(ServiceUser.UpdateUserPass(staff.T_ServiceID, "reset2"));

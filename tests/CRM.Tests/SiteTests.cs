@@ -122,6 +122,28 @@ namespace CRM.Tests
         }
 
         [Fact]
+        public void FollowUpIsSavedOnlyToOwnLogAndCustomer()
+        {
+            string strOwn = JobTests.AddCustomer("蒋自己", "自己的公司"), strOther = JobTests.AddCustomer("沈别人", "别人的公司");
+            JobTests.MariaDB("CRM", "INSERT INTO T_ServiceUser (T_ServiceName, T_PowerID, T_ServicePass, T_ServiceState) VALUES ('韩同事', 1, MD5('pass1'), 0)");
+            string strAdmin = JobTests.ServiceID("admin"), strOtherStaff = JobTests.ServiceID("韩同事");
+            ServiceUser.InsertWorkLog(strOwn, strAdmin);
+            ServiceUser.InsertWorkLog(strOther, strOtherStaff);
+            Assert.True(ServiceUser.UpdateUserIDByID(strOther, " SET T_NowService='韩同事',T_UserState=1 "));
+            string strOtherLog = JobTests.First(ServiceUser.GetServiceWorkInfo(strOther, strOtherStaff), "T_SLogID");
+            LogIn("admin", "admin888");
+
+            // The page's hidden log id and customer id are the other staff member's.
+            string strSave = "&BtnSaveWorkInfo=" + WebUtility.UrlEncode("保存跟进") + "&HT_SLogID=" + strOtherLog;
+            Assert.Contains("iframeClose()", Text(Post("GetMoreMes.aspx?UID=" + strOwn, "txtNowWork=" + WebUtility.UrlEncode("已联系") + "&WorkState=RBing&HUserID=" + strOwn + strSave)));
+            Post("GetMoreMes.aspx?UID=" + strOwn, "txtNowWork=&WorkState=RBFire&HUserID=" + strOther + strSave).Close();
+
+            Assert.Contains("已联系", JobTests.First(ServiceUser.GetServiceWorkInfo(strOwn, strAdmin), "T_BusinessLogNote"));
+            Assert.Equal("", JobTests.First(ServiceUser.GetServiceWorkInfo(strOther, strOtherStaff), "T_BusinessLogNote"));
+            Assert.Equal("韩同事", JobTests.First(ServiceUser.GetServiceUserInfo(strOther), "T_NowService"));
+        }
+
+        [Fact]
         public void ManageMenuAndImportNeedPower33()
         {
             LogIn("admin", "admin888");

@@ -134,9 +134,17 @@ namespace CRM
         /// <param name="e"></param>
         protected void BtnSaveWorkInfo_Click(object sender, EventArgs e)
         {
+            //只处理当前客服对该客户的跟进记录，不取页面提交的记录ID
+            SqlDataReader MyReader = ServiceUser.GetServiceWorkInfo(HUserID.Value, GetMes.GetSession("User_ID"));
+            string strLogID = MyReader.Read() ? MyReader["T_SLogID"].ToString() : "";
+            MyReader.Close();
+            MyReader.Dispose();
+            if (string.IsNullOrEmpty(strLogID))
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(txtNowWork.Value.Trim()))
             {
-                string strLogID = HT_SLogID.Value;
                 string strState = GetServiceState();
                 ServiceUser.UpdateServiceWorkLog(strLogID, strState, "<br/>------" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "------<br/>" + txtNowWork.Value.Trim() + "<br/>----------------------------------------");
                 MessageBox.myScriptMes(this.Page, "iframeClose();", "Suess");
