@@ -1,95 +1,141 @@
 using System;
-using Common;
-using CRM.BLL;
-using CRM.Model;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Text;
 
 namespace CRM
 {
-    public class AddUserMes : System.Web.UI.Page
+    public partial class UserService : System.Web.UI.Page
     {
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtPerson;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtCompanyName;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtTel;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtMoblie;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtMail;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtQQ;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtPost;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtFax;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtAdress;
-        protected System.Web.UI.HtmlControls.HtmlInputText txtWebUrl;
-        protected System.Web.UI.WebControls.RadioButton RBMan;
-        protected System.Web.UI.WebControls.RadioButton RBWoMan;
-        protected System.Web.UI.HtmlControls.HtmlSelect DDLProvince;
-        protected System.Web.UI.HtmlControls.HtmlSelect DDLCity;
-        protected System.Web.UI.WebControls.DropDownList DDlClass;
-        protected System.Web.UI.WebControls.DropDownList DDLLeave;
-        protected System.Web.UI.WebControls.DropDownList DDLFrom;
-        protected System.Web.UI.HtmlControls.HtmlTextArea txtRemark;
-        protected System.Web.UI.WebControls.Button BtnSaveUserInfo;
-        protected System.Web.UI.WebControls.HiddenField Province;
-        protected System.Web.UI.WebControls.HiddenField City;
-
-        //权限验证
+        #region 检查安全性
+        /// <summary>
+        /// 检查系统安全性，如果为登录的，直接跳转到登录窗口
+        /// </summary>
         protected override void OnPreLoad(EventArgs e)
         {
-            CheckMes.CheckState("User_ID", "Index.aspx", "用户登录信息丢失，请重新登录...");
-
-            string strPower = EncryptString.DeMyEnncrypt(GetMes.GetCookies("Power_Mes"), 6);
-
-            if (strPower.IndexOf("1_2") < 0)
+            Common.CheckMes.CheckState("User_ID", "Index.aspx", "用户登录信息丢失，青重新登录...");
+            string strPowerMes = Common.EncryptString.DeMyEnncrypt(Common.GetMes.GetCookies("Power_Mes"), 6);
+            if (strPowerMes.IndexOf("1_3") < 0)
             {
-                MessageBox.Show(this.Page, "你没有编辑的权限...", "UserService.aspx", "BACK");
+                this.BtnAllDel.Enabled = false;
+                this.BtnUpdate.Enabled = false;
             }
-
             base.OnPreLoad(e);
         }
+        #endregion
 
+        #region 公用函数
+        /// <summary>
+        /// 页面加载函数
+        /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-
-        }
-
-        protected void BtnSaveUserInfo_Click(object sender, EventArgs e)
-        {
-            DataUserInfo MyModel = new DataUserInfo();
-
-            //注：初始化客户信息
-
-            MyModel.T_UserState = string.IsNullOrEmpty(EncryptString.DeMyEnncrypt(GetMes.GetCookies("User_Name"), 6))?0:1;            
-            MyModel.T_UserType = Convert.ToInt32(DDlClass.SelectedValue);
-            MyModel.T_UserFrom=Convert.ToInt32(DDLFrom.SelectedValue);
-            MyModel.T_UserLeave=Convert.ToInt32(DDLLeave.SelectedValue);
-            MyModel.T_Remark=Server.HtmlEncode(txtRemark.Value.Trim());
-            MyModel.T_Province=Server.HtmlEncode(Province.Value);
-            MyModel.T_City=Server.HtmlEncode(City.Value);
-
-            MyModel.T_Tel=Server.HtmlEncode(txtTel.Value.Trim());
-            MyModel.T_QQ=Server.HtmlEncode(txtQQ.Value);
-            MyModel.T_Sex=RBMan.Checked?"男":"女";
-            MyModel.T_PostCode=Server.HtmlEncode(txtPost.Value.Trim());
-            MyModel.T_WebUrl=Server.HtmlEncode(txtWebUrl.Value.Trim());
-            MyModel.T_CompanyName=Server.HtmlEncode(txtCompanyName.Value.Trim());
-            MyModel.T_Email=Server.HtmlEncode(txtMail.Value.Trim());
-            MyModel.T_Fax=Server.HtmlEncode(txtFax.Value.Trim());
-            MyModel.T_Mobile=Server.HtmlEncode(txtMoblie.Value.Trim());
-            MyModel.T_Address =Server.HtmlEncode(txtAdress.Value.Trim());
-            MyModel.T_Person=Server.HtmlEncode(txtPerson.Value.Trim());
-            MyModel.T_NowService = string.IsNullOrEmpty(EncryptString.DeMyEnncrypt(GetMes.GetCookies("User_Name"), 6)) ? "" : EncryptString.DeMyEnncrypt(GetMes.GetCookies("User_Name"), 6);
-            MyModel.T_UserID = 0;
-                      
-            string intUserID=string.Empty;
-
-            if(SysBase.AddNewsData(MyModel,out intUserID))
+            if (!IsPostBack)
             {
-                ServiceUser.InsertWorkLog(intUserID, GetMes.GetSession("User_ID"));
-
-                MessageBox.myScriptMes(this.Page, "if(confirm(\"信息保存成功，是否继续添加？否则返回信息列表。\")) {location.href=\"AddUserMes.aspx\"} else  {location.href=\"UserService.aspx\"} ", "Suess");
+                LoadService();
+                LoadData();
+            }
+        }
+        /// <summary>
+        /// 加载相应数据
+        /// </summary>
+        private void LoadData()
+        {
+            CRM.Model.DataTogther Model = new CRM.Model.DataTogther();
+            Model.TableName = " T_UserInfo ";
+            Model.PageSize = this.PagerUserService.PageSize;
+            Model.PageIndex = this.PagerUserService.CurrentPageIndex;
+            Model.PrimaryKey = " T_UserID ";
+            Model.SortType = 3;
+            Model.Order = " T_DateTime DESC,T_UserID DESC ";
+            Model.FieldList = " T_UserID,T_Person,T_CompanyName,T_DateTime,T_UserType,T_UserLeave,T_UserFrom,T_UserState,T_NowService ";
+            Model.Where = GetWhere();
+            Model.RecorderCount = 0;
+            int Total = 0;
+            this.RpUserService.DataSource = CRM.BLL.SysBase.GetDataList(Model , out Total);
+            this.RpUserService.DataBind();
+            this.PagerUserService.RecordCount = Total;
+        }
+        protected void PagerUserService_PageChanged(object sender, EventArgs e)
+        {
+            LoadData();
+        }
+        private string GetWhere()
+        {
+            StringBuilder strMes = new StringBuilder("");
+            strMes.Append((string.IsNullOrEmpty(this.txtSearchKey.Value.Trim())) ? "" : string.Format(" (T_Person like '%{0}%' or T_CompanyName like '%{0}%')", this.txtSearchKey.Value.Trim().Replace("'", "''")));
+            strMes.Append(this.DDlState.SelectedValue == "-1" ? "" : string.Format(((string.IsNullOrEmpty(strMes.ToString()) ? "" : " AND ") + " T_UserState={0} "), this.DDlState.SelectedValue));
+            strMes.Append(this.DDlClass.SelectedValue == "-1" ? "" : string.Format(((string.IsNullOrEmpty(strMes.ToString()) ? "" : " AND ") + " T_UserType={0} "), this.DDlClass.SelectedValue));
+            strMes.Append(this.DDLLeave.SelectedValue == "-1" ? "" : string.Format(((string.IsNullOrEmpty(strMes.ToString()) ? "" : " AND ") + " T_UserLeave={0} "), this.DDLLeave.SelectedValue));
+            strMes.Append(this.DDlService.SelectedValue == "-1" ? "" : string.Format(((string.IsNullOrEmpty(strMes.ToString()) ? "" : " AND ") + " T_NowService='{0}' "), this.DDlService.SelectedItem.Text.Trim().Replace("'", "''")));
+            strMes.Append((string.IsNullOrEmpty(this.Province.Value) || this.Province.Value == "全国") ? "" : string.Format(((string.IsNullOrEmpty(strMes.ToString()) ? "" : " AND ") + " T_Province='{0}' "), this.Province.Value.Trim().Replace("'", "''")));
+            return strMes.ToString();
+        }
+        private void LoadService()
+        {
+            string strPowerMes = Common.EncryptString.DeMyEnncrypt(Common.GetMes.GetCookies("Power_Mes"), 6);
+            if (strPowerMes.IndexOf("1_3") < 0)
+            {
+                ListItem mes = new ListItem(Common.EncryptString.DeMyEnncrypt(Common.GetMes.GetCookies("User_Name"), 6), Common.GetMes.GetSession("User_ID"));
+                this.DDlService.Items.Clear();
+                this.DDlService.Items.Add(mes);
             }
             else
             {
-                MessageBox.Show(this.Page, "信息保存失败，请重试或联系技术人员......", "UserService.aspx", "Error");
+                this.DDlService.DataSource = CRM.BLL.ServiceUser.GetAllServiceUserInfo("");
+                this.DDlService.DataTextField = "T_ServiceName";
+                this.DDlService.DataValueField = "T_ServiceID";
+                this.DDlService.DataBind();
+            }
+
+        }
+        /// <summary>
+        /// 处理数据
+        /// </summary>
+        protected void BtnAllDel_Click(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(this.HSelectID.Value.Trim()))
+            {
+                if (CRM.BLL.ServiceUser.DelUserIDByID(this.HSelectID.Value.Trim()))
+                {
+                    Common.MessageBox.Show(this.Page, "指定信息成功删除..", "UserService.aspx", "suess");
+                }
+                else
+                {
+                    Common.MessageBox.Show(this.Page, "指定信息删除失败，请重试或联系技术人员..", "error");
+                }
             }
         }
+        private string  GetUpdateMes()
+        {
+            StringBuilder strMes = new StringBuilder("");
+            strMes.Append(this.DDlService.SelectedValue == "-1" ? "" : string.Format(((!string.IsNullOrEmpty(strMes.ToString())) ? "," : " SET ") + " T_NowService='{0}',T_UserState=1 ", this.DDlService.SelectedItem.Text.Trim().Replace("'", "''")));
+            return strMes.ToString();
+        }
+        protected void BtnUpdate_Click(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(this.HSelectID.Value.Trim()))
+            {
+                if (CRM.BLL.ServiceUser.UpdateUserIDByID(this.HSelectID.Value.Trim(), GetUpdateMes()))
+                {
+                    if (this.DDlService.SelectedIndex > 0)
+                    {
+                        CRM.BLL.ServiceUser.InsertWorkLog(this.HSelectID.Value.Trim(), this.DDlService.SelectedValue);
+                    }
+                    LoadData();
+                    Common.MessageBox.Show(this.Page, "指定信息成功更新..", "suess");
+                }
+                else
+                {
+                    Common.MessageBox.Show(this.Page, "指定信息删除失败，请重试或联系技术人员..", "error");
+                }
+            }
+        }
+        #endregion
     }
 }
