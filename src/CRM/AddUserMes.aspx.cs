@@ -78,11 +78,11 @@ namespace CRM
             MyModel.T_NowService = string.IsNullOrEmpty(EncryptString.DeMyEnncrypt(GetMes.GetCookies("User_Name"), 6)) ? "" : EncryptString.DeMyEnncrypt(GetMes.GetCookies("User_Name"), 6);
             MyModel.T_UserID = 0;
                       
-            string intUserID=string.Empty;
+            string strUserID=string.Empty;
 
-            if(SysBase.AddNewsData(MyModel,out intUserID))
+            if(SysBase.AddNewsData(MyModel,out strUserID))
             {
-                ServiceUser.InsertWorkLog(intUserID, GetMes.GetSession("User_ID"));
+                ServiceUser.InsertWorkLog(strUserID, GetMes.GetSession("User_ID"));
 
                 MessageBox.myScriptMes(this.Page, "if(confirm(\"信息保存成功，是否继续添加？否则返回信息列表。\")) {location.href=\"AddUserMes.aspx\"} else  {location.href=\"UserService.aspx\"} ", "Suess");
             }

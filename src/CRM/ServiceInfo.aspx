@@ -7,7 +7,7 @@
     <h3>人员信息 <a href="ServiceEdit.aspx">添加人员</a></h3>
     <table border="1" cellspacing="0" cellpadding="3">
       <tr><th>名称</th><th>角色</th><th>电话</th><th>邮箱</th><th>状态</th><th>操作</th></tr>
-      <asp:Repeater ID="RpServiceUser" runat="server" OnItemCommand="RpPowerUser_ItemCommand">
+      <asp:Repeater ID="RpServiceUser" runat="server" OnItemCommand="RpServiceUser_ItemCommand">
         <ItemTemplate>
           <tr>
             <td><%# Eval("T_ServiceName") %></td>

@@ -38,7 +38,7 @@ namespace CRM
             RpServiceUser.DataBind();
         }
 
-        protected void RpPowerUser_ItemCommand(object source, System.Web.UI.WebControls.RepeaterCommandEventArgs e)
+        protected void RpServiceUser_ItemCommand(object source, System.Web.UI.WebControls.RepeaterCommandEventArgs e)
         {
             if (e.CommandName == "Del")
             {

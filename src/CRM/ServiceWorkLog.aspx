@@ -9,7 +9,7 @@
     <p>客服：<asp:DropDownList ID="DDlService" runat="server" AppendDataBoundItems="true">
         <asp:ListItem Value="-1" Text="全部客服" />
       </asp:DropDownList>
-      <asp:Button ID="BtnSearchMes" runat="server" Text="查询" OnClick="PagerUserService_PageChanged" /></p>
+      <asp:Button ID="BtnSearchMes" runat="server" Text="查询" OnClick="PagerUserWork_PageChanged" /></p>
     <table border="1" cellspacing="0" cellpadding="3">
       <tr><th>联系人</th><th>公司名称</th><th>客服</th><th>跟进状态</th><th>更新时间</th></tr>
       <asp:Repeater ID="RpUserService" runat="server">
@@ -24,7 +24,7 @@
         </ItemTemplate>
       </asp:Repeater>
     </table>
-    <webdiyer:AspNetPager ID="PagerUserWork" runat="server" PageSize="15" OnPageChanged="PagerUserService_PageChanged" />
+    <webdiyer:AspNetPager ID="PagerUserWork" runat="server" PageSize="15" OnPageChanged="PagerUserWork_PageChanged" />
   </form>
 </body>
 </html>

@@ -79,7 +79,7 @@ namespace CRM
 
         }
 
-        protected void PagerUserService_PageChanged(object sender, EventArgs e)
+        protected void PagerUserWork_PageChanged(object sender, EventArgs e)
         {
             LoadData();
         }

@@ -63,7 +63,7 @@ namespace CRM
             data.T_PowerID = string.IsNullOrEmpty(Common.GetMes.GetRequestQuery(Request, "PID")) ? "" : Common.GetMes.GetRequestQuery(Request, "PID");
             data.T_PowerName = this.txtPowerName.Value.Trim();
             data.T_Remark = this.txtRemark.Value.Trim();
-            data.T_PowerMes = GetPosweMes();
+            data.T_PowerMes = GetPowerMes();
             if (CRM.BLL.ServiceUser.UpdatePowerMes(data))
             {
                 if (string.IsNullOrEmpty(data.T_PowerID))
@@ -84,7 +84,7 @@ namespace CRM
         /// 获取权限信息
         /// </summary>
         /// <returns></returns>
-        private string GetPosweMes()
+        private string GetPowerMes()
         {
             string strPowerMes = string.Empty;
             if (this.CBUserSee.Checked)
