@@ -50,7 +50,7 @@ namespace CRM
 
             string strID = string.Empty;
 
-            int PageCount = intCount % 20 > 0 ? intCount / 20 + 1 : intCount / 20;
+            int PageCount = intCount % MyModel.PageSize > 0 ? intCount / MyModel.PageSize + 1 : intCount / MyModel.PageSize;
 
             PageCount = PageCount - intNowIndex;
 
@@ -88,7 +88,7 @@ namespace CRM
                         InsertUserInfo.T_Province = dtMes.Rows[j]["shengfen"].ToString();
                         InsertUserInfo.T_NowService = dtMes.Rows[j]["kefu"].ToString();
                         InsertUserInfo.T_UserLeave = Convert.ToInt32(string.IsNullOrEmpty(dtMes.Rows[j]["gjhy"].ToString())?"0":dtMes.Rows[j]["gjhy"].ToString());
-                        InsertUserInfo.T_DateTime = Convert.ToDateTime(string.IsNullOrEmpty(dtMes.Rows[j]["ntime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dtMes.Rows[j]["ntime"].ToString()));
+                        InsertUserInfo.T_DateTime = string.IsNullOrEmpty(dtMes.Rows[j]["ntime"].ToString()) ? DateTime.Now : Convert.ToDateTime(dtMes.Rows[j]["ntime"].ToString());
                         InsertUserInfo.T_UserState =GetUserState(dtMes.Rows[j]["gjhy"].ToString(), dtMes.Rows[j]["kefu"].ToString());
                         
                         SysBase.AddNewsData(InsertUserInfo, out strID);
@@ -123,7 +123,7 @@ namespace CRM
 
             string strID = string.Empty;
 
-            int PageCount = intCount % 20 > 0 ? intCount / 20 + 1 : intCount / 20;
+            int PageCount = intCount % MyModel.PageSize > 0 ? intCount / MyModel.PageSize + 1 : intCount / MyModel.PageSize;
 
             PageCount = PageCount - intNowIndex;
 
@@ -159,7 +159,7 @@ namespace CRM
                         InsertUserinfo.T_PostCode = dtMes.Rows[j]["yiubian"].ToString();
                         InsertUserinfo.T_WebUrl = dtMes.Rows[j]["url"].ToString();
                         InsertUserinfo.T_Province = dtMes.Rows[j]["sf"].ToString();
-                        InsertUserinfo.T_DateTime = Convert.ToDateTime(string.IsNullOrEmpty(dtMes.Rows[j]["fzrq"].ToString()) ? DateTime.Now : Convert.ToDateTime(dtMes.Rows[j]["fzrq"].ToString()));
+                        InsertUserinfo.T_DateTime = string.IsNullOrEmpty(dtMes.Rows[j]["fzrq"].ToString()) ? DateTime.Now : Convert.ToDateTime(dtMes.Rows[j]["fzrq"].ToString());
 
                         SysBase.AddNewsData(InsertUserinfo, out strID);
                     }

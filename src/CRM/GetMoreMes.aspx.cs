@@ -180,7 +180,7 @@ namespace CRM
         /// <param name="strState"></param>
         private void SetServiceState(string strState)
         {
-            switch (strState.ToString())
+            switch (strState)
             {
 
                 case "1":

@@ -24,7 +24,7 @@ namespace CRM
         {
             for (int i = 0; i < Request.QueryString.Count; i++)
             {
-                if (CheckMes.CheckKeyWord(Request.QueryString[i].ToString()))
+                if (CheckMes.CheckKeyWord(Request.QueryString[i]))
                 {
                     T_SysLogInfo LogModel = new T_SysLogInfo();
                     LogModel.T_LogIP = GetMes.GetIp();

@@ -100,7 +100,7 @@ namespace CRM
             ServiceUserModel.T_ServiceQQ = txtQQ.Value.Trim();
             ServiceUserModel.T_ServiceTel = txtMoblie.Value.Trim();
             ServiceUserModel.T_ServiceState = Convert.ToInt32(DDLState.SelectedValue);
-            ServiceUserModel.T_ServiceID = string.IsNullOrEmpty(GetMes.GetRequestQuery(Request, "SID")) ? "" : GetMes.GetRequestQuery(Request, "SID").ToString();
+            ServiceUserModel.T_ServiceID = string.IsNullOrEmpty(GetMes.GetRequestQuery(Request, "SID")) ? "" : GetMes.GetRequestQuery(Request, "SID");
 
             if (ServiceUser.EditServiceUserInfo(ServiceUserModel))
             {

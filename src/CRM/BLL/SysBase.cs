@@ -173,7 +173,7 @@ namespace CRM.BLL
             parms[0].Value = SubStringDATA(DataModel.T_Person, 50);
             parms[1].Value = SubStringDATA(DataModel.T_Sex, 10);
             parms[2].Value = SubStringDATA(DataModel.T_Tel, 300);
-            parms[3].Value = SubStringDATA(DataModel.T_Fax, 300); ;
+            parms[3].Value = SubStringDATA(DataModel.T_Fax, 300);
             parms[4].Value = SubStringDATA(DataModel.T_Mobile, 300);
             parms[5].Value = SubStringDATA(DataModel.T_Email, 50);
             parms[6].Value = SubStringDATA(DataModel.T_Province, 10);
@@ -203,7 +203,7 @@ namespace CRM.BLL
         {
             if (string.IsNullOrEmpty(oldStr))
             {
-                return oldStr = "";
+                return "";
             }
             else
             {
